@@ -124,6 +124,7 @@ public static class Interface
         Inited = true;
 
         BannerShow = GetBannerFromFile();
+        SetBundleFromFile();
 
         // Sizes are based on the shorter screen side so they hold in both orientations.
         float fMin = (float)Math.Min(Screen.width, Screen.height);

@@ -109,8 +109,8 @@ public class SplineMove : MonoBehaviour
                 for(int i = 0; i < spheres.Length; i++)
                 {
                     // t = i*0.1/(count/10); with 40 spheres the divisor is 4, so t runs from 0 to
-                    // 0.975. The integer division gives zero for fewer than 10 spheres.
-                    spheres[i].transform.position = curve.GetPoint((i * 0.1f) / (spheres.Length / 10));
+                    // 0.975.
+                    spheres[i].transform.position = curve.GetPoint((i * 0.1f) / (spheres.Length / 10f));
                 }
             }
 

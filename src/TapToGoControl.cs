@@ -40,10 +40,14 @@ public class TapToGoControl : Control
 		{
 			Ray ray = cameraObject.ScreenPointToRay (position);
 			RaycastHit hitInfo;
-			// On a miss, outTapped stays true while outTarget stays zero.
+			// On a miss the tap is dropped, so the player keeps the destination it had.
 			if (Physics.Raycast (ray, out hitInfo, 9999, raycastLayers))
 			{
 				outTarget = hitInfo.point;
+			}
+			else
+			{
+				outTapped = false;
 			}
 		}
 	}
