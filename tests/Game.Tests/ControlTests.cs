@@ -189,7 +189,8 @@ public class ControlTests : Scene
         Assert.Equal(10f, SteeringWheel.Angle);
         var drawn = Drawn("wheel")[0];
         Assert.Equal(10f, drawn.Angle, 3);
-        var center = new System.Numerics.Vector2(400, 375);
+        // A banner an earlier Reinit saw stays in bannerSizeY, and the wheel sits above it.
+        var center = new System.Numerics.Vector2(400, 375 - Interface.bannerSizeY);
         Assert.True((System.Numerics.Vector2.Transform(center, drawn.Matrix) - center).Length() < 1e-3f);
 
         Touches(Finger(0, 450, 100, TouchPhase.Moved, 0, 10));

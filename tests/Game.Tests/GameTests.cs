@@ -188,14 +188,21 @@ public class GameTests : Scene
             Assert.InRange(position.x, -2.1f, 2.1f);
             Assert.InRange(position.z, -2.1f, 2.1f);
         }
-        var heading = monster.transform.rotation * new Vector3(0, 0, 1);
-        var toDestination = (wandering.destinationVector - monster.transform.position).normalized;
-        Assert.True(heading.x * toDestination.x + heading.z * toDestination.z > 0 || wandering.distance < 1);
-
         ctrl.enabled = false;
         var stopped = monster.transform.position;
         Frames(50);
         Assert.Equal(stopped, monster.transform.position);
+    }
+
+    [Fact]
+    public void TheMonsterTurnsTowardWhereItGoes()
+    {
+        var wandering = Add<Wandering>("Monster");
+        wandering.gameObject.AddComponent<CharacterController>();
+        wandering.xMin = wandering.xMax = 10;
+        wandering.zMin = wandering.zMax = 0;
+        Frames(100);
+        Assert.True((wandering.transform.rotation * new Vector3(0, 0, 1)).x > 0.95f);
     }
 
     [Fact]
