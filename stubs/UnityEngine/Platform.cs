@@ -63,7 +63,6 @@ namespace UnityEngine
     public enum RuntimePlatform
     {
         LinuxPlayer,
-        Android,
         IPhonePlayer
     }
 
@@ -71,7 +70,6 @@ namespace UnityEngine
     {
         English,
         Korean,
-        Russian,
         Unknown
     }
 

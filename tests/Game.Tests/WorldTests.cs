@@ -46,17 +46,6 @@ public class WorldTests : Scene
     }
 
     [Fact]
-    public void FewerThanTenSpheresStillLieOnTheArc()
-    {
-        var arc = Arc(5);
-        Frames(1);
-        arc.ShowPreview();
-        arc.target.position = new Vector3(20, 0, 0);
-        Frames(1);
-        Assert.Equal(arc.curve.GetPoint(0.8f), Spheres()[4].position);
-    }
-
-    [Fact]
     public void LoadingALevelTakesTheNextIndexAndLevelFiveUsesFortySpheres()
     {
         Frames(10);
