@@ -306,7 +306,7 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            objects.ToArray().ToList().ForEach(Remove);
+            objects.ToList().ForEach(Remove);
             doomed.Clear();
             Time.time = Time.deltaTime = Time.smoothDeltaTime = Time.timeSinceLevelLoad = 0;
             Time.timeScale = 1;

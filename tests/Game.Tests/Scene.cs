@@ -26,7 +26,7 @@ public abstract class Scene
     {
         for (int i = 0; i < count; i++)
         {
-            Engine.Frame(0.02f);
+            Engine.Frame(Level.FrameLength);
         }
     }
 
