@@ -16,7 +16,7 @@ public class ActionControl : Control
 		ControlRect = new Rect(HelpInterface.FullScreen.width 	* relativeControlRect.x,
 							HelpInterface.FullScreen.height * relativeControlRect.y,
 							Interface.defaultButtonSizeX * relativeControlRect.width,
-							Interface.defaultButtonSizeY * relativeControlRect.width
+							Interface.defaultButtonSizeY * relativeControlRect.height
 							);
 	}
 	

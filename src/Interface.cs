@@ -329,9 +329,8 @@ public static class Interface
 
         Interface.ShadowLabel(centerRect, text);
 
-        // The clickable area covers both side parts, assuming the right part is
-        // defaultButtonSizeX*1.5 wide.
-        var rect = new Rect(centerRect.x - defaultButtonSizeX * 1.5f, centerRect.y, centerRect.width + defaultButtonSizeX * 3, centerRect.height);
+        // The clickable area covers both side parts.
+        var rect = new Rect(centerRect.x - defaultButtonSizeX * 1.5f, centerRect.y, centerRect.width + defaultButtonSizeX * 1.5f + rightWidth, centerRect.height);
 
         return GUI.Button(rect, "", defaultStyle);
     }
@@ -345,16 +344,16 @@ public static class Interface
         else
         {
             // Touch y runs bottom-up while GUI y runs top-down, so the rect is flipped using the
-            // fullScreen height.
+            // screen height.
             foreach (var touch in Input.touches)
             {
                 if(touch.position.x >= rect.x)
                 {
                     if(touch.position.x <= rect.x + rect.width)
                     {
-                        if(touch.position.y >= fullScreen.height - rect.y - rect.height)
+                        if(touch.position.y >= Screen.height - rect.y - rect.height)
                         {
-                            if(touch.position.y <= fullScreen.height - rect.y)
+                            if(touch.position.y <= Screen.height - rect.y)
                             {
                                 return true;
                             }

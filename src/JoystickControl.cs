@@ -22,11 +22,11 @@ public class JoystickControl : Control
 		w = (int)HelpInterface.FullScreen.width;
 		// jCenter uses touch coordinates with y up from the bottom, and ControlRect flips it back
 		// to GUI space.
-		jCenter = new Vector2 (w * initCenter.x, h - h * initCenter.y);
+		jCenter = new Vector2 (w * initCenter.x, Screen.height - h * initCenter.y);
 		// The radius scales with the shorter side, so 0.1 on 800x480 gives 48.
 		rad = (h >= w ? w : h) * initRadius;
 		
-		ControlRect = new Rect (jCenter.x - rad, h - jCenter.y - rad, 2 * rad, 2 * rad);
+		ControlRect = new Rect (jCenter.x - rad, Screen.height - jCenter.y - rad, 2 * rad, 2 * rad);
 	}
 	
 	protected override void Update ()

@@ -91,7 +91,7 @@ public class JumpClause : MonoBehaviour
 
                 SoundPlayer.PlaySound(nearSoundName);
             }
-            else if ((distance < stressfulDistance) && (Time.time > stressfulTime))
+            else if ((distance < stressfulDistance) && (distance >= nearDistance) && (Time.time > stressfulTime))
             {
                 stressfulTime = Time.time + stressfulLength;
 

@@ -66,6 +66,8 @@ public class SplineMove : MonoBehaviour
             {
                 spheres[i] = Instantiate(spherePrefab, new Vector3(-9999, -9999, -9999), Quaternion.identity) as GameObject;
             }
+
+            isPreviewEnabled = true;
         }
 
         // Storing the target position prevents a rebuild on the first Update.
@@ -157,9 +159,8 @@ public class SplineMove : MonoBehaviour
     {
         isPreviewEnabled = false;
 
-        // Fails if ShowPreview was never called and displayPreview was off, because spheres is
-        // then null.
-        for (int i = 0; i < spheres.Length; i++)
+        // Before ShowPreview, with displayPreview off, there are no spheres to hide.
+        for (int i = 0; spheres != null && i < spheres.Length; i++)
         {
             spheres[i].transform.position = new Vector3(-9999, -9999, -9999);
         }

@@ -39,13 +39,13 @@ public class SteeringWheel : MonoBehaviour
 			foreach (Touch touch in Input.touches)
 			{
 				if(touch.position.x>position.x && touch.position.x<position.x+position.width && 
-					touch.position.y>Interface.bannerSizeY && touch.position.y<Interface.bannerSizeY+position.y )
+					touch.position.y>Interface.bannerSizeY && touch.position.y<Interface.bannerSizeY+position.height )
 				{
 					if(touch.deltaPosition != Vector2.zero)
 					{
 						// The sign of each drag axis depends on which half of the wheel the touch
 						// is in, so a circular drag keeps turning one way.
-						if (touch.position.y > position.y +position.height/2-Interface.bannerSizeY)
+						if (touch.position.y > Screen.height-position.y-position.height/2)
 						{
 							Angle=Angle + touch.deltaPosition.x;
 						}

@@ -163,14 +163,14 @@ public class ControlTests : Scene
     public void TheActionButtonIsOnWhileAFingerIsOnIt()
     {
         var action = Controlled<ActionControl>();
-        action.relativeControlRect = new Rect(0.1f, 0.5f, 2, 2);
+        action.relativeControlRect = new Rect(0.1f, 0.5f, 2, 1);
         action.drawTexture = true;
         action.aTexture = new Texture2D(1, 1) { name = "fire" };
 
         Touches(Finger(0, 100, 200, TouchPhase.Began));
         Frames(1);
         Assert.True(action.outAction);
-        Assert.Equal(new Rect(80, 240, 120, 120), Drawn("fire")[0].Rect);
+        Assert.Equal(new Rect(80, 240, 120, 60), Drawn("fire")[0].Rect);
 
         Touches(Finger(0, 100, 200, TouchPhase.Ended));
         Frames(1);
@@ -180,6 +180,7 @@ public class ControlTests : Scene
     [Fact]
     public void DraggingTheWheelTurnsItAndLettingGoEasesItBack()
     {
+        UseResources("banner.txt", "true");
         SteeringWheel.Angle = 0;
         var wheel = Add<SteeringWheel>();
         wheel.texture = new Texture2D(1, 1) { name = "wheel" };
@@ -189,13 +190,19 @@ public class ControlTests : Scene
         Assert.Equal(10f, SteeringWheel.Angle);
         var drawn = Drawn("wheel")[0];
         Assert.Equal(10f, drawn.Angle, 3);
-        // A banner an earlier Reinit saw stays in bannerSizeY, and the wheel sits above it.
-        var center = new System.Numerics.Vector2(400, 375 - Interface.bannerSizeY);
+        // The wheel sits above the 75 high banner: GUI y 210 to 390, touch y 90 to 270.
+        var center = new System.Numerics.Vector2(400, 300);
         Assert.True((System.Numerics.Vector2.Transform(center, drawn.Matrix) - center).Length() < 1e-3f);
 
         Touches(Finger(0, 450, 100, TouchPhase.Moved, 0, 10));
         Frames(1);
         Assert.Equal(0f, SteeringWheel.Angle);
+        Touches(Finger(0, 400, 200, TouchPhase.Moved, 10, 0));
+        Frames(1);
+        Assert.Equal(10f, SteeringWheel.Angle);
+        Touches(Finger(0, 400, 280, TouchPhase.Moved, 10, 0));
+        Frames(1);
+        Assert.Equal(10f, SteeringWheel.Angle);
 
         SteeringWheel.Angle = 715;
         Touches(Finger(0, 350, 100, TouchPhase.Moved, 0, 10));

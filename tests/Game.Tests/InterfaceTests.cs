@@ -135,6 +135,9 @@ public class InterfaceTests : Scene
         Assert.True(Interface.RepeatButton(rect, texture));
         Touches(Finger(0, 120, 120, TouchPhase.Stationary));
         Assert.False(Interface.RepeatButton(rect, texture));
+        UseResources("banner.txt", "true");
+        Touches(Finger(0, 120, 350, TouchPhase.Stationary));
+        Assert.True(Interface.RepeatButton(rect, texture));
     }
 
     [Fact]

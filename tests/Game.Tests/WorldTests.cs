@@ -25,6 +25,7 @@ public class WorldTests : Scene
     {
         var arc = Arc(15);
         Frames(1);
+        arc.HidePreview();
         Assert.Equal(new Vector3(5, 2.5f, 0), arc.curve.GetPoint(0.5f));
 
         arc.target.position = new Vector3(0, 0, 10);
@@ -58,6 +59,9 @@ public class WorldTests : Scene
         Frames(1);
         Assert.Equal(40, arc.SpheresCount);
         Assert.Equal(40, Spheres().Length);
+        arc.target.position = new Vector3(0, 0, 10);
+        Frames(1);
+        Assert.Equal(arc.curve.GetPoint(0.5f), Spheres()[20].position);
     }
 
     [Fact]
