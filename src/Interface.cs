@@ -127,7 +127,7 @@ public static class Interface
         SetBundleFromFile();
 
         // Sizes are based on the shorter screen side so they hold in both orientations.
-        float fMin = (float)Math.Min(Screen.width, Screen.height);
+        float fMin = Math.Min(Screen.width, Screen.height);
 
         _defaultButtonSizeX = fMin / 8;
         _defaultButtonSizeY = fMin / 8;
@@ -201,8 +201,7 @@ public static class Interface
     {
         try
         {
-            var file = "banner";
-            TextAsset t = Resources.Load(file) as TextAsset;
+            TextAsset t = Resources.Load("banner") as TextAsset;
             // Any failure, such as a missing asset or text that is not a bool, disables the
             // banner.
             return Boolean.Parse(t.text);
@@ -218,8 +217,7 @@ public static class Interface
     {
         try
         {
-            string fileName = "bundle";
-            TextAsset t = Resources.Load(fileName) as TextAsset;
+            TextAsset t = Resources.Load("bundle") as TextAsset;
             BundleID = t.text;
         }
         catch
@@ -236,8 +234,8 @@ public static class Interface
     //Resources
     private static void LoadResources()
     {
-        var interfaceResoulrces = Resources.LoadAll("Images/Interface/UI");
-        foreach (var tex in interfaceResoulrces)
+        var interfaceResources = Resources.LoadAll("Images/Interface/UI");
+        foreach (var tex in interfaceResources)
         {
             // The cast throws if a non-texture asset is in this folder, and Add throws on
             // duplicate names.
