@@ -49,17 +49,13 @@ public class ScreenControl : Control
 			{
 				isPinching = true;
 				Touch touch1, touch2;
-				Vector2 pos1, pos2;
 				
 				touch1 = GetTouch (0);
 				touch2 = GetTouch (1);
 				
-				pos1 = touch1.position;
-				pos2 = touch2.position;
-				
 				// distance carries over between frames so the change can be measured.
 				prevDistance = distance;
-				distance = Vector2.Distance (pos1, pos2);
+				distance = Vector2.Distance (touch1.position, touch2.position);
 				
 				// A new finger resets the baseline, so a pinch starts at zero instead of jumping.
 				if (touch1.phase == TouchPhase.Began || touch2.phase == TouchPhase.Began)

@@ -49,7 +49,7 @@ public class XMLNode : Hashtable
 				
 				if (obj is ArrayList)
 				{
-					list = (XMLNodeList)(obj as ArrayList);
+					list = (XMLNodeList)obj;
 					isList = true;
 				}
 				else
